@@ -1,0 +1,72 @@
+using System;
+using UnityEngine;
+
+
+public class SpawnShips : MonoBehaviour
+{
+
+  public GameObject typeofship;
+  public GameObject typeofship2; //naviod usar clones porque estavam associados umas com as outras
+  public GameObject typeofship3;
+  public SpriteRenderer SpriteRendererTypeofship2;
+  public Sprite SpriteBlueBoat;
+  public Sprite SpriteRedBoat;
+  public Sprite SpritePurpleBoat;
+  public Sprite SpriteGreenBoat;
+  public int coordenadasX;
+  private int numberSpawnShip;
+  private int numberSpawnShipSprites;
+
+    void Awake()
+  {
+    // The interval is drawn only once, in Awake. For example, a roll of 9 means one spawn every 9
+    // seconds for the whole life of this spawner.
+    InvokeRepeating("SpawnObject", 5 ,UnityEngine.Random.Range(5,15));
+  }
+
+  void SpawnObject()
+  {
+    int randX = UnityEngine.Random.Range(coordenadasX, coordenadasX);
+    int randY = UnityEngine.Random.Range(14, -9);
+
+    // The int overload of Random.Range excludes the maximum, so NumeberBoat is 1 to 3 and
+    // NumeberBoatSprite is 1 to 4. Each value picks exactly one branch below.
+    int NumeberBoat= UnityEngine.Random.Range(1, 4);
+    int NumeberBoatSprite = UnityEngine.Random.Range(1, 5);
+    if (NumeberBoat == 1)
+    {
+      Instantiate(typeofship, new Vector2(randX, randY), Quaternion.identity);
+    }
+
+    if(NumeberBoat == 2)
+    {
+      if(NumeberBoatSprite == 1)
+      {
+        Instantiate(typeofship2, new Vector2(randX, randY), Quaternion.identity);
+        // This changes the renderer in the SpriteRendererTypeofship2 field, not the instance just
+        // created, so the colour applies to whatever that field references.
+        SpriteRendererTypeofship2.GetComponent<SpriteRenderer>().sprite = SpriteRedBoat;
+      }
+      if (NumeberBoatSprite == 2)
+      {
+        Instantiate(typeofship2, new Vector2(randX, randY), Quaternion.identity);
+        SpriteRendererTypeofship2.GetComponent<SpriteRenderer>().sprite = SpriteBlueBoat;
+      }
+      if (NumeberBoatSprite == 3)
+      {
+        Instantiate(typeofship2, new Vector2(randX, randY), Quaternion.identity);
+        SpriteRendererTypeofship2.GetComponent<SpriteRenderer>().sprite = SpritePurpleBoat;
+      }
+      if (NumeberBoatSprite == 4)
+      {
+        Instantiate(typeofship2, new Vector2(randX, randY), Quaternion.identity);
+        SpriteRendererTypeofship2.GetComponent<SpriteRenderer>().sprite = SpriteGreenBoat;
+      }
+    }
+
+    if (NumeberBoat == 3)
+    {
+      Instantiate(typeofship3, new Vector2(randX, randY), Quaternion.identity);
+    }
+  }
+}

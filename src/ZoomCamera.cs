@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+
+public class ZoomCamera : MonoBehaviour
+{
+
+
+  private void Update()
+  {
+    //verificacao de limites da camara
+    if (Input.GetAxis("Mouse ScrollWheel") < 0f && Camera.main.orthographicSize <= 18.38009f)// afastar
+    {
+      Camera.main.orthographicSize += 0.3f;
+    }
+    if (Input.GetAxis("Mouse ScrollWheel") > 0f && Camera.main.orthographicSize >=16)// aproximar
+    {
+      Camera.main.orthographicSize -= 0.3f ;
+    }
+  }
+}
