@@ -48,11 +48,19 @@ namespace UnityEngine
             return Engine.Live().Where(o => !o.destroying).SelectMany(o => o.components.OfType<BoxCollider2D>());
         }
 
+        // The box's size in the world, scaled by its transform.
+        static Vector2 Extent(BoxCollider2D box)
+        {
+            Vector3 scale = box.transform.localScale;
+            return new Vector2(box.size.x * Math.Abs(scale.x), box.size.y * Math.Abs(scale.y));
+        }
+
         static bool Overlap(BoxCollider2D box, Vector2 center, Vector2 size)
         {
-            Vector3 position = box.transform.position, scale = box.transform.localScale;
-            return Math.Abs(position.x - center.x) * 2 < box.size.x * Math.Abs(scale.x) + size.x
-                && Math.Abs(position.y - center.y) * 2 < box.size.y * Math.Abs(scale.y) + size.y;
+            Vector3 position = box.transform.position;
+            Vector2 extent = Extent(box);
+            return Math.Abs(position.x - center.x) * 2 < extent.x + size.x
+                && Math.Abs(position.y - center.y) * 2 < extent.y + size.y;
         }
 
         /// <summary>
@@ -68,9 +76,8 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     BoxCollider2D a = colliders[i], b = colliders[j];
-                    Vector3 scale = b.transform.localScale;
                     if ((a.GetComponent<Rigidbody2D>() != null || b.GetComponent<Rigidbody2D>() != null)
-                        && Overlap(a, b.transform.position, new Vector2(b.size.x * Math.Abs(scale.x), b.size.y * Math.Abs(scale.y))))
+                        && Overlap(a, b.transform.position, Extent(b)))
                     {
                         now.Add((a, b));
                     }
