@@ -156,8 +156,12 @@ public class ChooseButton : MonoBehaviour
             Template.GetComponent<TemplateScript>().ChurchReady = false;
             Template.GetComponent<TemplateScript>().TowerReady = false;
             Template.GetComponent<TemplateScript>().RadarReady = false;
+            Template.GetComponent<TemplateScript>().ConstructRadarReady = false;
+            Template.GetComponent<TemplateScript>().ConstructChurchReady = false;
+            Template.GetComponent<TemplateScript>().ConstructFabricaReady = false;
             // ConstructTowerReady is set only 0.3 seconds later, so the click that chose the
-            // building does not also place it.
+            // building does not also place it, and only while its template still shows, so a tool
+            // picked in between keeps its mode.
             StartCoroutine("CoRoutineStartConstructTowerReady");
             eventstyem.GetComponent<OnClickOpenShop>().shop = false;
         }
@@ -183,6 +187,9 @@ public class ChooseButton : MonoBehaviour
             Template.GetComponent<TemplateScript>().ChurchReady = false;
             Template.GetComponent<TemplateScript>().TowerReady = false;
             Template.GetComponent<TemplateScript>().RadarReady = false;
+            Template.GetComponent<TemplateScript>().ConstructTowerReady = false;
+            Template.GetComponent<TemplateScript>().ConstructChurchReady = false;
+            Template.GetComponent<TemplateScript>().ConstructFabricaReady = false;
             StartCoroutine("CoRoutineStartConstructRadarReady");
             eventstyem.GetComponent<OnClickOpenShop>().shop = false;
         }
@@ -208,6 +215,9 @@ public class ChooseButton : MonoBehaviour
             Template.GetComponent<TemplateScript>().ChurchReady = false;
             Template.GetComponent<TemplateScript>().TowerReady = false;
             Template.GetComponent<TemplateScript>().RadarReady = false;
+            Template.GetComponent<TemplateScript>().ConstructTowerReady = false;
+            Template.GetComponent<TemplateScript>().ConstructRadarReady = false;
+            Template.GetComponent<TemplateScript>().ConstructFabricaReady = false;
             StartCoroutine("CoRoutineStartConstructChurchReady");
             eventstyem.GetComponent<OnClickOpenShop>().shop = false;
         }
@@ -233,6 +243,9 @@ public class ChooseButton : MonoBehaviour
             Template.GetComponent<TemplateScript>().ChurchReady = false;
             Template.GetComponent<TemplateScript>().TowerReady = false;
             Template.GetComponent<TemplateScript>().RadarReady = false;
+            Template.GetComponent<TemplateScript>().ConstructTowerReady = false;
+            Template.GetComponent<TemplateScript>().ConstructRadarReady = false;
+            Template.GetComponent<TemplateScript>().ConstructChurchReady = false;
             StartCoroutine("CoRoutineStartConstructFabricaReady");
             eventstyem.GetComponent<OnClickOpenShop>().shop = false;
         }
@@ -428,22 +441,22 @@ public class ChooseButton : MonoBehaviour
     IEnumerator CoRoutineStartConstructTowerReady()
     {
         yield return new WaitForSeconds(0.3f);
-        Template.GetComponent<TemplateScript>().ConstructTowerReady = true;
+        Template.GetComponent<TemplateScript>().ConstructTowerReady = Radar.activeSelf;
     }
 
     IEnumerator CoRoutineStartConstructRadarReady()
     {
         yield return new WaitForSeconds(0.3f);
-        Template.GetComponent<TemplateScript>().ConstructRadarReady = true;
+        Template.GetComponent<TemplateScript>().ConstructRadarReady = RadarTvInsideTemplate.activeSelf;
     }
     IEnumerator CoRoutineStartConstructChurchReady()
     {
         yield return new WaitForSeconds(0.3f);
-        Template.GetComponent<TemplateScript>().ConstructChurchReady = true;
+        Template.GetComponent<TemplateScript>().ConstructChurchReady = ChurchTemplate.activeSelf;
     }
     IEnumerator CoRoutineStartConstructFabricaReady()
     {
         yield return new WaitForSeconds(0.3f);
-        Template.GetComponent<TemplateScript>().ConstructFabricaReady = true;
+        Template.GetComponent<TemplateScript>().ConstructFabricaReady = FabricaTemplate.activeSelf;
     }
 }

@@ -14,9 +14,8 @@ public class OnCollisonDestroy : MonoBehaviour
     void OnCollisionEnter2D(Collision2D col)
     {
 
-        // && binds tighter than ||, so hitting a grass, stone or tower tile counts a hit for any
-        // object, not only pirates. The fourth hit destroys it.
-        if (this.gameObject.tag == "ShipPirate" && col.gameObject.tag == "SandTile" || col.gameObject.tag == "GrassTile" || col.gameObject.tag == "StoneTile" || col.gameObject.tag == "TorreTile")
+        // A pirate counts a hit on each sand, grass, stone or tower tile. The fourth hit destroys it.
+        if (this.gameObject.tag == "ShipPirate" && (col.gameObject.tag == "SandTile" || col.gameObject.tag == "GrassTile" || col.gameObject.tag == "StoneTile" || col.gameObject.tag == "TorreTile"))
         {
             lifes += 1;
             if (lifes == 4)

@@ -13,9 +13,7 @@ public class OnCollisonDestroyMenu : MonoBehaviour
     void OnCollisionEnter2D(Collision2D col)
     {
 
-        // && binds tighter than ||, so the grass and stone checks apply to any object, not only
-        // pirates.
-        if (this.gameObject.tag == "ShipPirate" && col.gameObject.tag == "SandTile" || col.gameObject.tag == "GrassTile" || col.gameObject.tag == "StoneTile")
+        if (this.gameObject.tag == "ShipPirate" && (col.gameObject.tag == "SandTile" || col.gameObject.tag == "GrassTile" || col.gameObject.tag == "StoneTile"))
         {
             if (lifes == 5)
             {

@@ -5,8 +5,9 @@ using UnityEngine.Assertions;
 
 
 /// <summary>
-/// Panel that pauses the game. The pausemenu flag is the only state the button changes; Update
-/// turns it into panel visibility and time scale every frame.
+/// Panel that pauses the game. The button changes the pausemenu flag, and on resume re-arms a
+/// radar, church or factory still waiting to be placed; Update turns the flag into panel visibility
+/// and time scale every frame.
 /// </summary>
 public class PauseButton : MonoBehaviour
 {
@@ -36,11 +37,14 @@ public class PauseButton : MonoBehaviour
       //desativa as opcoes de construir na template caso exista
       Template.GetComponent<TemplateScript>().RemoveReady = false;
       // Clearing the build flags means a tap on the pause panel cannot also place or remove a
-      // tile. They are not set back to true on resume.
+      // tile or a building. The tile and tower flags are not set back to true on resume.
       Template.GetComponent<TemplateScript>().GrassReady = false;
       Template.GetComponent<TemplateScript>().SandReady = false;
       Template.GetComponent<TemplateScript>().StoneReady = false;
       Template.GetComponent<TemplateScript>().ConstructTowerReady = false;
+      Template.GetComponent<TemplateScript>().ConstructRadarReady = false;
+      Template.GetComponent<TemplateScript>().ConstructChurchReady = false;
+      Template.GetComponent<TemplateScript>().ConstructFabricaReady = false;
     }
 
     //verifica se o jogador interagiu com o botao para altear o estado do bool verificado acima 
@@ -69,8 +73,12 @@ public class PauseButton : MonoBehaviour
     else if (pausemenu == true)
     {   // caso estava verdadeiro trocamos para falso e fechamos o painel 
       // On the next frame Update restores timeScale to 1, which lets WaitForSeconds coroutines and
-      // time-based motion run again.
+      // time-based motion run again. A radar, church or factory still waiting to be built is
+      // armed again 0.3 seconds later.
       pausemenu = false;
+      eventsystem.GetComponent<ChooseButton>().StartCoroutine("CoRoutineStartConstructRadarReady");
+      eventsystem.GetComponent<ChooseButton>().StartCoroutine("CoRoutineStartConstructChurchReady");
+      eventsystem.GetComponent<ChooseButton>().StartCoroutine("CoRoutineStartConstructFabricaReady");
     }
   }
 

@@ -42,25 +42,24 @@ public class SpawnShips : MonoBehaviour
     {
       if(NumeberBoatSprite == 1)
       {
-        Instantiate(typeofship2, new Vector2(randX, randY), Quaternion.identity);
-        // This changes the renderer in the SpriteRendererTypeofship2 field, not the instance just
-        // created, so the colour applies to whatever that field references.
+        // The colour goes on the boat prefab's renderer first, so the boat made from it has it.
         SpriteRendererTypeofship2.GetComponent<SpriteRenderer>().sprite = SpriteRedBoat;
+        Instantiate(typeofship2, new Vector2(randX, randY), Quaternion.identity);
       }
       if (NumeberBoatSprite == 2)
       {
-        Instantiate(typeofship2, new Vector2(randX, randY), Quaternion.identity);
         SpriteRendererTypeofship2.GetComponent<SpriteRenderer>().sprite = SpriteBlueBoat;
+        Instantiate(typeofship2, new Vector2(randX, randY), Quaternion.identity);
       }
       if (NumeberBoatSprite == 3)
       {
-        Instantiate(typeofship2, new Vector2(randX, randY), Quaternion.identity);
         SpriteRendererTypeofship2.GetComponent<SpriteRenderer>().sprite = SpritePurpleBoat;
+        Instantiate(typeofship2, new Vector2(randX, randY), Quaternion.identity);
       }
       if (NumeberBoatSprite == 4)
       {
-        Instantiate(typeofship2, new Vector2(randX, randY), Quaternion.identity);
         SpriteRendererTypeofship2.GetComponent<SpriteRenderer>().sprite = SpriteGreenBoat;
+        Instantiate(typeofship2, new Vector2(randX, randY), Quaternion.identity);
       }
     }
 

@@ -11,11 +11,11 @@ public class ZoomCamera : MonoBehaviour
     //verificacao de limites da camara
     if (Input.GetAxis("Mouse ScrollWheel") < 0f && Camera.main.orthographicSize <= 18.38009f)// afastar
     {
-      Camera.main.orthographicSize += 0.3f;
+      Camera.main.orthographicSize = Mathf.Min(Camera.main.orthographicSize + 0.3f, 18.38009f);
     }
     if (Input.GetAxis("Mouse ScrollWheel") > 0f && Camera.main.orthographicSize >=16)// aproximar
     {
-      Camera.main.orthographicSize -= 0.3f ;
+      Camera.main.orthographicSize = Mathf.Max(Camera.main.orthographicSize - 0.3f, 16f);
     }
   }
 }

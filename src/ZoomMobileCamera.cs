@@ -32,8 +32,8 @@ public class ZoomMobileCamera : MonoBehaviour
       //min
       Camera.main.orthographicSize = Mathf.Max(Camera.main.orthographicSize, 3.0f);
 
-      //pega a variavel atual , soma os touches e a velocidade e compara
-      float cameraZoomValue = GetComponent<Camera>().orthographicSize + deltaMagnitudeDiff * orthoZoomSpeed;
+      // The size already holds the pinch added above; compare it with the limits.
+      float cameraZoomValue = GetComponent<Camera>().orthographicSize;
       //se for maior que a variavel maxima , ficara no valor maximo e vice versa
       if (cameraZoomValue >= maxZoom)
       {

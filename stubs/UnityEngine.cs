@@ -297,6 +297,7 @@ namespace UnityEngine
         public const float Infinity = float.PositiveInfinity;
         public static float Round(float f) => (float)Math.Round(f);
         public static float Max(float a, float b) => Math.Max(a, b);
+        public static float Min(float a, float b) => Math.Min(a, b);
     }
 
     public static class Time

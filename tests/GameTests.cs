@@ -191,6 +191,13 @@ public class GameTests
             Assert.InRange(Score, 0, 999);
             Run("key 4", $"tap {cell.x} {cell.y}");
         }
+
+        // A building picked after another, or a tool picked within 0.3 s of a building, takes over.
+        PlayerPrefs.SetInt("Score", 100000);
+        Run("click Shop", "click Radar", "wait 0.4", "click Shop", "click Tower", "wait 0.4", $"tap {cell.x} {cell.y}");
+        Assert.InRange(Score, 50000, 50999);
+        Run("key 4", $"tap {cell.x} {cell.y}", "click Shop", "click Tower", "click Sand", "wait 0.4", $"tap {cell.x} {cell.y}");
+        Assert.InRange(Score, 50000, 50999);
     }
 
     [Fact]
@@ -298,6 +305,13 @@ public class GameTests
         Assert.Equal(paused, Score);
         Run("click Pause", "wait 3.1");
         Assert.True(Score > paused);
+        // A radar picked before the pause is not built under its panel, and is armed again after it.
+        Vector3 cell = Tiles().First(Upgraded).transform.position;
+        PlayerPrefs.SetInt("Score", 15000);
+        Run("click Shop", "click Radar", "wait 0.4", "click Pause", $"tap {cell.x} {cell.y}");
+        Assert.Empty(Tagged("RadarTvTile"));
+        Run("click Pause", "wait 0.4", $"tap {cell.x} {cell.y}");
+        Assert.Single(Tagged("RadarTvTile"));
         Run("click Pause", "click Restart", "wait 0.1");
         Assert.Empty(Tiles());
         Assert.Equal(0, Score);
