@@ -21,6 +21,6 @@ public class SpawnShipPirate : MonoBehaviour
     // one column.
     int randX = UnityEngine.Random.Range(coordenadasX, coordenadasX);
     int randY = UnityEngine.Random.Range(13, -7);
-    GameObject newgameobject = (GameObject)Instantiate(typeofship, new Vector2(randX, randY), Quaternion.identity);
+    Instantiate(typeofship, new Vector2(randX, randY), Quaternion.identity);
   }
 }

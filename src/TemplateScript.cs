@@ -126,7 +126,7 @@ public class TemplateScript : MonoBehaviour
               if(hit.collider.gameObject.GetComponent<SpriteRenderer>().sprite == novosprite1 || hit.collider.gameObject.GetComponent<SpriteRenderer>().sprite == novosprite2 || hit.collider.gameObject.GetComponent<SpriteRenderer>().sprite == novosprite3)
               {
                 //Da parent do block nos ao block que queremos construir em cima
-                GameObject newgameobject = (GameObject)Instantiate(TowerObject, transform.position, Quaternion.identity);
+                GameObject newgameobject = Instantiate(TowerObject, transform.position, Quaternion.identity);
                 // Parenting to the tile means that removing the tile also destroys the building on
                 // it.
                 newgameobject.transform.parent = hit.collider.gameObject.transform;
@@ -155,7 +155,7 @@ public class TemplateScript : MonoBehaviour
               if (hit.collider.gameObject.GetComponent<SpriteRenderer>().sprite == novosprite1 || hit.collider.gameObject.GetComponent<SpriteRenderer>().sprite == novosprite2 || hit.collider.gameObject.GetComponent<SpriteRenderer>().sprite == novosprite3)
               {
                 //Da parent do block nos ao block que queremos construir em cima
-                GameObject newgameobject = (GameObject)Instantiate(RadarObject, transform.position, Quaternion.identity);
+                GameObject newgameobject = Instantiate(RadarObject, transform.position, Quaternion.identity);
                 newgameobject.transform.parent = hit.collider.gameObject.transform;
                 // The radar costs 15000, subtracted from the "Score" key.
                 PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") - 15000);
@@ -181,7 +181,7 @@ public class TemplateScript : MonoBehaviour
               if (hit.collider.gameObject.GetComponent<SpriteRenderer>().sprite == novosprite1 || hit.collider.gameObject.GetComponent<SpriteRenderer>().sprite == novosprite2 || hit.collider.gameObject.GetComponent<SpriteRenderer>().sprite == novosprite3)
               {
                 //Da parent do block nos ao block que queremos construir em cima
-                GameObject newgameobject = (GameObject)Instantiate(ChurchObject, transform.position, Quaternion.identity);
+                GameObject newgameobject = Instantiate(ChurchObject, transform.position, Quaternion.identity);
                 newgameobject.transform.parent = hit.collider.gameObject.transform;
                 // The church costs 25000.
                 PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") - 25000);
@@ -207,7 +207,7 @@ public class TemplateScript : MonoBehaviour
               if (hit.collider.gameObject.GetComponent<SpriteRenderer>().sprite == novosprite1 || hit.collider.gameObject.GetComponent<SpriteRenderer>().sprite == novosprite2 || hit.collider.gameObject.GetComponent<SpriteRenderer>().sprite == novosprite3)
               {
                 //Da parent do block nos ao block que queremos construir em cima
-                GameObject newgameobject = (GameObject)Instantiate(FabricaObject, transform.position, Quaternion.identity);
+                GameObject newgameobject = Instantiate(FabricaObject, transform.position, Quaternion.identity);
                 newgameobject.transform.parent = hit.collider.gameObject.transform;
                 // The factory costs 200000. For example, a score of 250000 leaves 50000.
                 PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") - 200000);
