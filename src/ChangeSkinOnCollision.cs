@@ -22,7 +22,7 @@ public class ChangeSkinOnCollision : MonoBehaviour
     {
         // Random.Range with int bounds excludes the upper bound, so this yields only 1 or 2, one
         // per skin.
-        var RandomNumber13 = Random.Range(1, 3);
+        RandomNumber13 = Random.Range(1, 3);
 
         if (this.GetComponent<SpriteRenderer>().sprite == OfficialBlock && col.gameObject.tag == "Ship")
         {

@@ -29,41 +29,41 @@ public class SpawnShips : MonoBehaviour
     int randX = UnityEngine.Random.Range(coordenadasX, coordenadasX);
     int randY = UnityEngine.Random.Range(14, -9);
 
-    // The int overload of Random.Range excludes the maximum, so NumeberBoat is 1 to 3 and
-    // NumeberBoatSprite is 1 to 4. Each value picks exactly one branch below.
-    int NumeberBoat= UnityEngine.Random.Range(1, 4);
-    int NumeberBoatSprite = UnityEngine.Random.Range(1, 5);
-    if (NumeberBoat == 1)
+    // The int overload of Random.Range excludes the maximum, so numberSpawnShip is 1 to 3 and
+    // numberSpawnShipSprites is 1 to 4. Each value picks exactly one branch below.
+    numberSpawnShip = UnityEngine.Random.Range(1, 4);
+    numberSpawnShipSprites = UnityEngine.Random.Range(1, 5);
+    if (numberSpawnShip == 1)
     {
       Instantiate(typeofship, new Vector2(randX, randY), Quaternion.identity);
     }
 
-    if(NumeberBoat == 2)
+    if(numberSpawnShip == 2)
     {
-      if(NumeberBoatSprite == 1)
+      if(numberSpawnShipSprites == 1)
       {
         // The colour goes on the boat prefab's renderer first, so the boat made from it has it.
         SpriteRendererTypeofship2.GetComponent<SpriteRenderer>().sprite = SpriteRedBoat;
         Instantiate(typeofship2, new Vector2(randX, randY), Quaternion.identity);
       }
-      if (NumeberBoatSprite == 2)
+      if (numberSpawnShipSprites == 2)
       {
         SpriteRendererTypeofship2.GetComponent<SpriteRenderer>().sprite = SpriteBlueBoat;
         Instantiate(typeofship2, new Vector2(randX, randY), Quaternion.identity);
       }
-      if (NumeberBoatSprite == 3)
+      if (numberSpawnShipSprites == 3)
       {
         SpriteRendererTypeofship2.GetComponent<SpriteRenderer>().sprite = SpritePurpleBoat;
         Instantiate(typeofship2, new Vector2(randX, randY), Quaternion.identity);
       }
-      if (NumeberBoatSprite == 4)
+      if (numberSpawnShipSprites == 4)
       {
         SpriteRendererTypeofship2.GetComponent<SpriteRenderer>().sprite = SpriteGreenBoat;
         Instantiate(typeofship2, new Vector2(randX, randY), Quaternion.identity);
       }
     }
 
-    if (NumeberBoat == 3)
+    if (numberSpawnShip == 3)
     {
       Instantiate(typeofship3, new Vector2(randX, randY), Quaternion.identity);
     }
