@@ -132,12 +132,13 @@ public class GameTests
         Start("Game");
         Run("wait 11");
         string[] tiles = { "Sand", "Grass", "Stone" };
+        // Row -10 lies below every ship's row, so no ship upgrades these tiles.
         for (int i = 0; i < 6; i++)
         {
             string tile = tiles[i % 3];
-            Run(i < 3 ? $"click {tile}" : $"key {i - 2}", $"tap {i} 5");
-            Assert.Equal(tile + "Tile", At(i, 5).tag);
-            Assert.Equal(tile, At(i, 5).GetComponent<SpriteRenderer>().sprite.name);
+            Run(i < 3 ? $"click {tile}" : $"key {i - 2}", $"tap {i} -10");
+            Assert.Equal(tile + "Tile", At(i, -10).tag);
+            Assert.Equal(tile, At(i, -10).GetComponent<SpriteRenderer>().sprite.name);
             if (i == 2)
             {
                 Run("wait 18");
