@@ -44,10 +44,6 @@ public class ZoomMobileCamera : MonoBehaviour
       {
         GetComponent<Camera>().orthographicSize = minZoom;
       }
-      else
-      {
-        GetComponent<Camera>().orthographicSize = cameraZoomValue;
-      }
     }
   }
 }
